@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
-        public bool activeInHierarchy =>
+        internal bool activeInHierarchy =>
             !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => activeSelf = value;
