@@ -6,7 +6,7 @@ using UnityEngine.UI;
 // The engine's part for fase 1: builds the race scene as the level holds it, and plays its frames.
 public static class Race
 {
-    public const float Step = 0.02f;
+    private const float Step = 0.02f;
     private const int GroundLayer = 8;
 
     // Two lanes, one a player, each running right from x 0 to the goal at x 100.
