@@ -57,13 +57,13 @@ public class CharacterController : MonoBehaviour
             if (grounded2 && !jumping)
             {
                 rb.velocity = Vector2.up * playerSpeed.y;
+                jumping = true;
                 anim.SetBool("jumping", true);
             }
         }
 
-        // The jumping flag is never set true here, so the only thing blocking a second jump is the
-        // ground check.
-        if (grounded2)
+        // The jump ends on landing: grounded and no longer rising, so not in the step that starts it.
+        if (grounded2 && rb.velocity.y <= 0)
         {
             Debug.Log("vezes aqui");
             jumping = false;

@@ -72,9 +72,9 @@ public class GameLogic : MonoBehaviour
                     }
 
                     victoryousPlayer = pla.tag;
-                    // Leaving the loop skips the slider and face updates for players after the
-                    // winner on that frame.
-                    break;
+                    // Goes on to the next player, skipping only the winner's own slider and face
+                    // updates.
+                    continue;
                 }
 
             }

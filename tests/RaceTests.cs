@@ -215,11 +215,11 @@ public class RaceTests
     }
 
     [Fact]
-    public void PlayersListedAfterTheWinnerStayActive()
+    public void PlayersListedAfterTheWinnerAreDisabled()
     {
         MoveTo(cat, 100);
         Play(2);
-        Assert.True(logic.Players[1].activeSelf);
+        Assert.False(logic.Players[1].activeSelf);
     }
 
     [Fact]
