@@ -49,12 +49,12 @@ public class CharacterController : MonoBehaviour
     void FixedUpdate()
     {
         //Regra do pulo        
-        bool grounded2 = Physics2D.OverlapCircle(grounded.position, 0.2f, layerGround);
+        bool isGrounded = Physics2D.OverlapCircle(grounded.position, 0.2f, layerGround);
 
         // Input axes are named per player, e.g. "Jump1" and "Jump2" for players 1 and 2.
         if (Input.GetAxis("Jump" + player) > 0.1f)
         {
-            if (grounded2 && !jumping)
+            if (isGrounded && !jumping)
             {
                 rb.velocity = Vector2.up * playerSpeed.y;
                 jumping = true;
@@ -63,7 +63,7 @@ public class CharacterController : MonoBehaviour
         }
 
         // The jump ends on landing: grounded and no longer rising, so not in the step that starts it.
-        if (grounded2 && rb.velocity.y <= 0)
+        if (isGrounded && rb.velocity.y <= 0)
         {
             Debug.Log("vezes aqui");
             jumping = false;
