@@ -46,16 +46,15 @@ public class GameLogic : MonoBehaviour
 
         foreach (GameObject pla in Players) {
 
-            Vector3 obj = pla.transform.position;
             // Reaching the goal X counts as the finish; only the first player to arrive, or the
             // recorded winner, goes on.
-            if (obj.x >= this.transform.position.x)
+            if (pla.transform.position.x >= this.transform.position.x)
             {
                 if(pla.tag == victoryousPlayer || victoryousPlayer == string.Empty) {
                     Debug.Log(pla.tag + " VENCEU");
 
                     // The winner's camera is widened to the full screen, replacing the split view.
-                    pla.GetComponentInChildren<Camera>().rect = new Rect(0, 0, 1, 1);;
+                    pla.GetComponentInChildren<Camera>().rect = new Rect(0, 0, 1, 1);
                     // Alpha rises 0.03 per frame, so about 30 frames pass before 0.9 is reached
                     // and the win text appears.
                     fadeout.color = new Color(0, 0, 0, fadeout.color.a + 0.03f);
